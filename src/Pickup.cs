@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Pickup : MonoBehaviour
+{
+    [SerializeField] private Weapon weapon;
+    private void OnTriggerEnter2D(Collider2D other)
+    {
+        if(other.tag == "PlayerController")
+        {
+            other.GetComponent<Player>().ChangeWeapon(weapon);
+            Destroy(gameObject);
+        }
+    }
+}
