@@ -7,7 +7,7 @@ public class Pickup : MonoBehaviour
     {
         if(other.tag == "PlayerController")
         {
-            other.GetComponent<Player>().ChangeWeapon(weapon);
+            other.GetComponentInChildren<Player>().ChangeWeapon(weapon);
             Destroy(gameObject);
         }
     }

@@ -224,11 +224,12 @@ namespace UnityEngine
                 else if (c.frame < frame && c.due <= Time.time) Step(c);
             foreach (Animator a in Live().SelectMany(g => g.components).OfType<Animator>().Where(a => a.enabled).ToList()) a.Run();
             SendAll("LateUpdate");
-            while (destroys.FirstOrDefault(d => d.due <= Time.time) is var d && d.target != null)
-            {
-                destroys.Remove(d);
-                DestroyNow(d.target);
-            }
+            for (List<(GameObject target, float due)> due; (due = destroys.Where(d => d.due <= Time.time).ToList()).Count > 0;)
+                foreach (var d in due)
+                {
+                    destroys.Remove(d);
+                    DestroyNow(d.target);
+                }
         }
 
         static void Load(Action build)

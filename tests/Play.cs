@@ -19,12 +19,14 @@ public abstract class Play : IDisposable
         PlayerPrefs.DeleteAll();
         Input.SetAxis("Horizontal", 0);
         Input.SetAxis("Vertical", 0);
+        AudioListener.pause = false;
     }
 
-    /// <summary>A start of the program: the ads plug-in is new, the menu is loaded.</summary>
+    /// <summary>A start of the program: the ads plug-in and the ad counter are new, the menu is loaded.</summary>
     protected string Start()
     {
         typeof(Advertisements).GetField("initialized", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Advertisements.Instance, false);
+        typeof(AdsManager).GetField("lastShowIntTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
         int mark = output.GetStringBuilder().Length;
         Host.Start();
         return output.ToString()[mark..] + Host.Render();
@@ -37,6 +39,26 @@ public abstract class Play : IDisposable
         foreach (string line in lines) Host.Do(line);
         return output.ToString()[mark..] + Host.Render();
     }
+
+    /// <summary>Starts the program and taps level n in the menu; the intro is skipped unless asked for.</summary>
+    protected string Level(int n, bool ads = false, bool intro = false)
+    {
+        if (!intro) PlayerPrefs.SetInt("startGame", 1);
+        if (ads) PlayerPrefs.SetInt("AdsConsent", 1);
+        Start();
+        return Do("LevelManager.LevelButton " + n);
+    }
+
+    /// <summary>Holds a touch button; the player goes 5 units a second, 0.1 more for the release frame.</summary>
+    protected string Walk(string button, double seconds) => Do(button + ".PressDown", FormattableString.Invariant($"wait {seconds}"), button + ".Release");
+
+    protected static GameObject Find(string name) => GameObject.Find(name);
+
+    protected static Vector3 At(string name) => GameObject.Find(name).transform.position;
+
+    protected static PlayerController Player => GameObject.Find("PlayerController")?.GetComponent<PlayerController>();
+
+    protected static int Count(string text, string part) => text.Split(part).Length - 1;
 
     /// <summary>What an action printed.</summary>
     protected string Output(Action action)
