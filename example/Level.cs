@@ -224,7 +224,7 @@ public static partial class Scenes
             patrolAnim.behaviours.Add(("Chase", Set(new ChaseBehaviour(), new { speed = 1f })));
 
             GameObject ghostArea = Obj("GhostArea", null, 7, 32);
-            Ghost ghost = Foe<Ghost>("Ghost", ghostArea, 7, 32, new
+            Ghost ghost = Foe<Ghost>("Ghost", ghostArea, 7, 35, new
             {
                 health = 3, moveSpeed = 1.5f, timeBtweenAttacks = 2, damage = 1, timeBetweenAttack = 3, enemyAttackPlayer = skeleton,
                 attackSpeed = 2, stopDistance = 1.5f, distanceBetweenMove = 6, pointMove = Points(ghostArea, (5, 32), (9, 32), (7, 30), (7, 34)),
@@ -261,7 +261,7 @@ public static partial class Scenes
             special.Add<EnemySpecial>(new
             {
                 health = 3, moveSpeed = 2, damage = 1, pickups = new GameObject[0], deathEnemyPrefabs = death,
-                pointMove = Objects(Points(area, (-4, 52), (4, 52), (-4, 56), (4, 56))),
+                pointMove = Objects(Points(area, (0, 52), (0, 56), (-0.5f, 54), (0.5f, 54))),
                 pointShot = Objects(Points(special, (0, 54.6f), (0, 53.4f), (0.6f, 54), (-0.6f, 54))),
                 bulletPrefabs = specialBullet, timeBetweenShot = 1.5f, speedBullet = 4, boxGem = specialBoxGem,
                 blockSpecial = new[] { Obj("Block", null, -6, 54, "Wall").Show().Box(), Obj("Block", null, 6, 54, "Wall").Show().Box() },

@@ -205,7 +205,7 @@ namespace UnityEngine
         public static void Frame()
         {
             frame++;
-            Time.time += FrameTime * Time.timeScale;
+            Time.now += (double)FrameTime * Time.timeScale;
             if (UnityEngine.SceneManagement.SceneManager.TakePending() is Action build) Load(build);
             foreach (MonoBehaviour b in Behaviours().Where(b => started.Add(b))) Send(b, "Start");
             if (Time.timeScale > 0)

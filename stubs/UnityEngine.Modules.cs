@@ -12,7 +12,8 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time { get; internal set; }
+        internal static double now;
+        public static float time => (float)now;
         public static float timeScale = 1;
         public static float deltaTime => Engine.FrameTime * timeScale;
     }
