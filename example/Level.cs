@@ -67,7 +67,7 @@ public static partial class Scenes
         canvas.Add<Canvas>(new { enabled = n != 1 });
         var hearts = new Image[5];
         for (int i = 0; i < 5; i++) hearts[i] = Picture(canvas, "Heart" + (i + 1), "heartFull");
-        Picture(canvas, "PlayerImage", "player1").tag = "PlayerImage";
+        Picture(canvas, "PlayerImage", "player1").gameObject.tag = "PlayerImage";
         Obj("ToggleSound", canvas, tag: "ToggleSound").Add<Toggle>();
         foreach (string b in new[] { "ButtonUP", "ButtonDown", "ButtonL", "ButtonR" }) Obj(b, canvas).Add<TouchButton>();
         Obj("ButtonFire", canvas).Add<ShotButton>();
@@ -81,7 +81,7 @@ public static partial class Scenes
         Slider volume = Obj("Volume", pause).Add<Slider>();
         GameObject shop = Obj("ShopPanel", canvas, active: false);
         Label(shop, "Title", "Shop: 0-3 guns 2-5 (40, 60, 100, 50 G), 4 heart 20, 5 bomb 5, 6 time 6, 7 rocket 10");
-        Label(shop, "RewardedAd", "Watch an ad: +100 G");
+        Label(shop, "RewardedAd", "Watch an ad for 100 G");
         GameObject gameOver = Obj("GameOverPanel", canvas, active: false);
         Label(gameOver, "Title", "Game over");
         canvas.Add<UiManager>(new

@@ -80,7 +80,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
         public T GetComponentInParent<T>()
@@ -279,6 +279,18 @@ namespace UnityEngine
             catch (TargetInvocationException e)
             {
                 Error(e.InnerException, b.GetType().Name + "." + message);
+            }
+        }
+
+        internal static void Guard(Action action, object script, string message)
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception e)
+            {
+                Error(e, script.GetType().Name + "." + message);
             }
         }
 

@@ -112,11 +112,11 @@ namespace UnityEngine
 
         void Switch(string next)
         {
-            if (entered) Behaviours().ForEach(b => b.OnStateExit(this, default, 0));
+            if (entered) Behaviours().ForEach(b => Engine.Guard(() => b.OnStateExit(this, default, 0), b, "OnStateExit"));
             state = next;
             stateTime = 0;
             entered = true;
-            Behaviours().ForEach(b => b.OnStateEnter(this, default, 0));
+            Behaviours().ForEach(b => Engine.Guard(() => b.OnStateEnter(this, default, 0), b, "OnStateEnter"));
         }
 
         List<StateMachineBehaviour> Behaviours() => behaviours.Where(b => b.state == state).Select(b => b.behaviour).ToList();
@@ -135,7 +135,7 @@ namespace UnityEngine
             foreach (var e in events.Where(e => e.state == state).ToList())
                 if (e.loop ? (int)(stateTime / e.time) > (int)(before / e.time) : before < e.time && stateTime >= e.time)
                     Engine.Send(gameObject, e.method);
-            Behaviours().ForEach(b => b.OnStateUpdate(this, default, 0));
+            Behaviours().ForEach(b => Engine.Guard(() => b.OnStateUpdate(this, default, 0), b, "OnStateUpdate"));
         }
     }
 
@@ -143,7 +143,7 @@ namespace UnityEngine
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1, 1);
     }
 
     public class Rigidbody2D : Component
