@@ -1,4 +1,9 @@
+// The two levels of the game, built by one function as Unity's level scenes would hold them (see Scenes.cs).
+using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.Tilemaps;
 using UnityEngine.UI;
@@ -171,7 +176,7 @@ public static partial class Scenes
         return points;
     }
 
-    static GameObject[] Objects(Transform[] points) => System.Array.ConvertAll(points, p => p.gameObject);
+    static GameObject[] Objects(Transform[] points) => Array.ConvertAll(points, p => p.gameObject);
 
     static T Foe<T>(string name, GameObject parent, float x, float y, object fields, GameObject death, params GameObject[] pickups) where T : Enemy, new()
     {
@@ -180,11 +185,12 @@ public static partial class Scenes
         return Set(g.Add<T>(new { pickupChance = 30, pickups, deathEnemyPrefabs = death }), fields);
     }
 
-    static object Waves(System.Type owner, Enemy enemy)
+    /// <summary>The private Wave list of WaveSpawnerEnemys or IronBar: one wave of two of an enemy, a second apart.</summary>
+    static object Waves(Type owner, Enemy enemy)
     {
-        System.Type wave = owner.GetNestedType("Wave", System.Reflection.BindingFlags.NonPublic);
-        var list = (System.Collections.IList)System.Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(wave));
-        list.Add(Set(System.Activator.CreateInstance(wave, true), new { enemies = new System.Collections.Generic.List<Enemy> { enemy }, count = 2, timeBetweenSpawns = 1f }));
+        Type wave = owner.GetNestedType("Wave", BindingFlags.NonPublic);
+        var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(wave));
+        list.Add(Set(Activator.CreateInstance(wave, true), new { enemies = new List<Enemy> { enemy }, count = 2, timeBetweenSpawns = 1f }));
         return list;
     }
 
