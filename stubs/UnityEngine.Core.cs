@@ -256,7 +256,7 @@ namespace UnityEngine
         }
 
         /// <summary>Sends a message to every enabled behaviour of an active object, as Unity's SendMessage does.</summary>
-        public static void Send(GameObject target, string message, params object[] args)
+        internal static void Send(GameObject target, string message, params object[] args)
         {
             if (!target.activeInHierarchy) return;
             foreach (MonoBehaviour b in target.components.OfType<MonoBehaviour>().Where(b => b.enabled).ToList()) Send(b, message, args);
