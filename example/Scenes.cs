@@ -11,12 +11,14 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    /// <summary>Taps whose buttons Unity's scene also wires to the click sound.</summary>
+    /// <summary>Taps and ticks that Unity's scene also wires to a second call: the click sound, or the
+    /// sound toggle's value change to ToggleMute.</summary>
     public static readonly Dictionary<string, string> AlsoOnClick = new Dictionary<string, string>
     {
         ["MenuManager.OpenWorld"] = "MenuManager.MunuSound",
         ["MenuManager.BackButton"] = "MenuManager.MunuSound",
         ["MenuManager.OpenShopMenu"] = "MenuManager.MunuSound",
+        ["ToggleSound.isOn"] = "Canvas.ToggleMute",
     };
 
     public static void Register()

@@ -212,12 +212,12 @@ public class LevelTests : Play
     public void TheSoundToggleIsSavedAndRestored()
     {
         Level(1);
-        Assert.DoesNotContain("sound:", Do("ToggleSound.isOn 0", "Canvas.ToggleMute", "Canvas.PauseButton"));
+        Assert.DoesNotContain("sound:", Do("ToggleSound.isOn 0", "Canvas.PauseButton"));
         Assert.Equal(0, PlayerPrefs.GetInt("toggle"));
         string screen = Do("Canvas.RestartGame");
         Assert.Contains("toggle Canvas/ToggleSound: off", screen);
         Assert.True(AudioListener.pause);
-        Assert.Contains("sound: Audio/SoundButton", Do("ToggleSound.isOn 1", "Canvas.ToggleMute", "Canvas.PauseButton"));
+        Assert.Contains("sound: Audio/SoundButton", Do("ToggleSound.isOn 1", "Canvas.PauseButton"));
         Assert.Equal(1, PlayerPrefs.GetInt("toggle"));
     }
 
