@@ -26,6 +26,10 @@ public class Boos : MonoBehaviour
     }
     public void TakeDamage(int damageAmount)
     {
+        if (health <= 0)
+        {
+            return;
+        }
         Invoke("BoosSound", 0.3f);
         health -= damageAmount;
         GameObject.FindGameObjectWithTag("Camera").GetComponent<CameraShake>().Shake();
@@ -35,6 +39,7 @@ public class Boos : MonoBehaviour
             Instantiate(DeathEffect, transform.position, Quaternion.identity);
             Destroy(gameObject);
             flag.SetActive(true);
+            return;
         }
         if (health <= halfHealth)
         {

@@ -31,7 +31,11 @@ public abstract class Enemy : MonoBehaviour
 
     public void TakeDamage(int damageAmount)
     {
-       
+            // An enemy already killed this frame dies only once.
+            if (health <= 0)
+            {
+                return;
+            }
             health -= damageAmount;
             GameObject.FindGameObjectWithTag("Camera").GetComponent<CameraShake>().Shake();
             if (health <= 0)

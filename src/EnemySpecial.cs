@@ -114,7 +114,7 @@ public class EnemySpecial : Enemy
         {
             Destroy(item);
         }
-        if (playerController != null && specialActive.ActiveSpecial)
+        if (playerController != null && specialActive.ActiveSpecial && health <= 0)
         {
             Instantiate(boxGem, this.transform.position, Quaternion.identity);
             

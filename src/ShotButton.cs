@@ -25,7 +25,7 @@ public class ShotButton : MonoBehaviour
 
     public void ButtonBombGame()
     {
-        if (bombPrefabs != null)
+        if (bombPrefabs != null && GameObject.FindGameObjectWithTag("PlayerController") != null)
         {
 
             PlayerController playerController = GameObject.FindGameObjectWithTag("PlayerController").GetComponent<PlayerController>();

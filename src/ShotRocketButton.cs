@@ -14,7 +14,7 @@ public class ShotRocketButton : MonoBehaviour
 
     public void ButtonRocketGame()
     {
-        if (RocketPrefabs != null)
+        if (RocketPrefabs != null && FindObjectOfType<Weapon>() != null)
         {
 
             PlayerController playerController = GameObject.FindGameObjectWithTag("PlayerController").GetComponent<PlayerController>();

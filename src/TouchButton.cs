@@ -52,13 +52,13 @@ public class TouchButton : MonoBehaviour
 
 
     /// <summary>
-    /// Runs after every Update, so Update compares the current press with the previous frame's.
-    /// Pressing then holding gives PressedDown once, then Held; letting go gives Released for one
-    /// frame, then None.
+    /// Runs after every Update and keeps the press that this frame's Update saw, so a press or
+    /// release that arrives after Update is still seen next frame. Pressing then holding gives
+    /// PressedDown once, then Held; letting go gives Released for one frame, then None.
     /// </summary>
     private void LateUpdate()
     {
-        pressedLastFrame = pressedDown;
+        pressedLastFrame = CurrentState == InputManager.ButtonState.PressedDown || CurrentState == InputManager.ButtonState.Held;
     }
 
 }

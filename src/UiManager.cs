@@ -211,10 +211,12 @@ public class UiManager : MonoBehaviour
 
 
 
-        // Parks the outline at the same rest position BuyItem returns it to, then hides it until a
-        // slot is chosen.
+        // Parks the outline at the same rest position BuyItem returns it to, then hides it and
+        // clears the choice until a slot is chosen.
         UpdateShopSelection(15, -112);
         selectionShop.enabled = false;
+        currentSelectedItem = -1;
+        currentItemCost = 0;
 
 
         toggle = GameObject.FindGameObjectWithTag("ToggleSound").GetComponent<Toggle>();
@@ -340,12 +342,13 @@ public class UiManager : MonoBehaviour
     public void PauseButton()
     {
         AudioManager.instance.MunuSound();
-        // Opening also hides the shop panel and shows a banner; closing restores time at once
-        // instead of waiting.
+        // Opening also closes the shop and shows a banner; closing cancels a freeze still pending
+        // and restores time at once instead of waiting.
         if (!PauseActive)
         {
             pausePanel.SetActive(true);
             shopPanel.SetActive(false);
+            shopActive = false;
             AdsManager.instance.ShowBanner();
 
             PauseActive = true;
@@ -358,6 +361,7 @@ public class UiManager : MonoBehaviour
             AdsManager.instance.HideBanner();
 
             PauseActive = false;
+            CancelInvoke("TimeScale");
             Time.timeScale =  1;
         }
 
@@ -395,6 +399,7 @@ public class UiManager : MonoBehaviour
             AdsManager.instance.HideBanner();
 
             shopActive = false;
+            CancelInvoke("TimeScale");
             Time.timeScale = 1;
         }
     }
@@ -573,6 +578,11 @@ public class UiManager : MonoBehaviour
             UpdateShopSelection(15, -112);              //вернут стрелка в изнач полож
             selectionShop.enabled = false;              //встроеним выкл во время закупки контур     
         }
+        // The shop is closed: a freeze still pending is cancelled, and the choice is cleared with
+        // the outline, so a Buy before the next SelectItem buys and charges nothing.
+        CancelInvoke("TimeScale");
+        currentSelectedItem = -1;
+        currentItemCost = 0;
         AdsManager.instance.HideBanner();
 
     }

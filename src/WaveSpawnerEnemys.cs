@@ -132,13 +132,12 @@ public class WaveSpawnerEnemys : MonoBehaviour
             Debug.Log("LevelFinished");
             // randomSpot holds the spawn point chosen for the last enemy, so the key appears
             // there.
-            Instantiate(key, randomSpot.position, randomSpot.rotation);
+            GameObject newKey = Instantiate(key, randomSpot.position, randomSpot.rotation);
 
             AudioSource.PlayClipAtPoint(Resources.Load<AudioClip>("Audio/Key"), randomSpot.position);
 
-            // Looks up the key by tag instead of keeping the instantiated object, so any object
-            // tagged "Key" can be picked up here.
-            keyScript = GameObject.FindGameObjectWithTag("Key").GetComponent<Key>();
+            // Keeps this spawner's own key, so another key in the scene doesn't open this door.
+            keyScript = newKey.GetComponent<Key>();
 
 
             timer = 10;

@@ -122,7 +122,7 @@ public class EnemyTests : Play
         Assert.Null(Find("Boss"));
         Assert.NotNull(Find("BossDeath"));
         Assert.Contains("sprite FlagFinich", screen);
-        Assert.Equal(6, Alive("Skeleton"));
+        Assert.Equal(5, Alive("Skeleton"));
     }
 
     [Fact]

@@ -32,6 +32,26 @@ public class LevelTests : Play
         Assert.Equal(1, (GameObject.FindGameObjectWithTag("Weapon").transform.rotation * new Vector3(0, 1)).x, 2);
         Assert.Equal("moveGun", Find("Player1").GetComponent<Animator>().state);
         Assert.Equal(0.9f, At("PlayerController").x, 1);
+
+        // A press and a release that the UI delivers after the button's Update, as the event system may.
+        var late = new GameObject("EventSystem").AddComponent<LateEvent>();
+        late.action = up.PressDown;
+        Do("wait 0.04");
+        Assert.Equal(InputManager.ButtonState.PressedDown, up.CurrentState);
+        late.action = up.Release;
+        Do("wait 0.04");
+        Assert.Equal(InputManager.ButtonState.Released, up.CurrentState);
+    }
+
+    class LateEvent : MonoBehaviour
+    {
+        public System.Action action;
+
+        void Update()
+        {
+            action?.Invoke();
+            action = null;
+        }
     }
 
     [Fact]
@@ -160,6 +180,13 @@ public class LevelTests : Play
         Assert.DoesNotContain("Paused", screen);
         Assert.Equal(1, Time.timeScale);
         Assert.Contains("sound: Audio/SoundButton (volume 0.3)", Do("Canvas.ShopButton"));
+
+        Do("wait 0.5", "Canvas.PauseButton", "wait 0.5");
+        screen = Do("Canvas.ShopButton");
+        Assert.DoesNotContain("Paused", screen);
+        Assert.Contains("ShopPanel", screen);
+        Do("Canvas.ShopButton", "Canvas.PauseButton", "Canvas.PauseButton", "wait 0.5");
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -190,6 +217,10 @@ public class LevelTests : Play
         Do("PlayerController.TakeDamage 1", "Canvas.ShopButton", "Canvas.SelectItem 4", "Canvas.BuyItem");
         Assert.Equal(5, Player.Health);
         Assert.Equal(218, PlayerPrefs.GetInt("GemPlayer"));
+        Do("wait 0.5");
+        Assert.Equal(1, Time.timeScale);
+        Do("Canvas.ShopButton", "Canvas.ShopButton", "wait 0.5");
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
