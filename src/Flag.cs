@@ -11,7 +11,7 @@ public class Flag : MonoBehaviour
             other.GetComponent<PlayerController>().StopMove = true;
             PlayerPrefs.DeleteKey("X");
             PlayerPrefs.DeleteKey("Y");
-            base.gameObject.transform.GetComponentInParent<LevelChanger>().FadeToNextLevel();
+            gameObject.transform.GetComponentInParent<LevelChanger>().FadeToNextLevel();
             AdsManager.instance.ShowInterstilial();
         }
     }
