@@ -3,7 +3,7 @@ using UnityEngine;
 public class AdsManager : MonoBehaviour
 {
     
-    private static int lastShowIntTime;
+    private static int interstitialCalls;
     public static AdsManager instance = null;
     PlayerController playerController;
     private void Awake()
@@ -33,12 +33,12 @@ public class AdsManager : MonoBehaviour
     public void ShowInterstilial()
     {
         
-        if (lastShowIntTime % 2 == 0)
+        if (interstitialCalls % 2 == 0)
         {
             Advertisements.Instance.ShowInterstitial();
             Debug.Log("ShowInterstilial");
         }
-        lastShowIntTime++;
+        interstitialCalls++;
         
     }
     public void ShowRewardedAd()

@@ -26,7 +26,7 @@ public abstract class Play : IDisposable
     protected string Start()
     {
         typeof(Advertisements).GetField("initialized", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Advertisements.Instance, false);
-        typeof(AdsManager).GetField("lastShowIntTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+        typeof(AdsManager).GetField("interstitialCalls", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
         int mark = output.GetStringBuilder().Length;
         Host.Start();
         return output.ToString()[mark..] + Host.Render();
