@@ -9,14 +9,14 @@ public class BoxDestroy : MonoBehaviour
     private int timesHit;
     [SerializeField]
     private GameObject[] instaObject;
-    private int index;
+    private int dropRoll;
     private bool active;
 
 
     private void Start()
     {
         timesHit = 0;
-        index = Random.Range(0, 10);
+        dropRoll = Random.Range(0, 10);
         active = false;
 
     }
@@ -29,7 +29,7 @@ public class BoxDestroy : MonoBehaviour
             if (timesHit >= maxHits)
             {
                 Destroy(gameObject);
-                if (instaObject.Length != 0 && index >= 8 && !active)
+                if (instaObject.Length != 0 && dropRoll >= 8 && !active)
                 {
                     InstaObject(); 
                     active = true;
